@@ -79,10 +79,8 @@ public class BuffManager : MonoBehaviour
     {
         pSnakePoison.text = flowchart.GetIntegerVariable("P41PoisonRound").ToString();
         eSnakePoison.text = flowchart.GetIntegerVariable("E41PoisonRound").ToString();
-        // Crossed on purpose by the names: the player's label shows E41PoiDamage and the enemy's
-        // shows P41PoiDamage.
-        pPoiDamaged.text = flowchart.GetFloatVariable("E41PoiDamage").ToString();
-        ePoiDamaged.text = flowchart.GetFloatVariable("P41PoiDamage").ToString();
+        pPoiDamaged.text = flowchart.GetFloatVariable("P41PoiDamage").ToString();
+        ePoiDamaged.text = flowchart.GetFloatVariable("E41PoiDamage").ToString();
 
         if(flowchart.GetIntegerVariable("P41PoisonRound") > 0) pSnakePoisonDebuff.SetActive(true);
         else pSnakePoisonDebuff.SetActive(false);
