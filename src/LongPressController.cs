@@ -35,7 +35,7 @@ public class LongPressController : MonoBehaviour
             // The long press fires once, after the button has been held for more than Ping
             // seconds. Clearing LastTime stops it from firing again on later frames. A Ping of
             // zero or less means it never fires.
-            if(Ping>0&&LastTime>0&&Time.time-LastTime>Ping)
+            if(Ping>0&&LastTime>0&&Time.unscaledTime-LastTime>Ping)
             {
                 Debug.Log("长按触发");
                 OnOptionsLongPressed(updateBtnNumber);
@@ -57,7 +57,7 @@ public class LongPressController : MonoBehaviour
 
         if (IsStart)
         {
-            LastTime = Time.time;
+            LastTime = Time.unscaledTime;
             Debug.Log("长按开始");
         }
         else
@@ -211,8 +211,8 @@ public class LongPressController : MonoBehaviour
     }
 
     /// <summary>
-    /// Options 2 to 4 take their name and brief text from the basic list but their parameter text
-    /// from skillsList, so both lists must answer for the same ID.
+    /// Each option's texts come from the list it was drawn from: options 1 and 2 from skillsList,
+    /// option 3 from the basic list, option 4 from skillsList when its ID is above 10.
     /// </summary>
     public void OnOptionsLongPressed(int optionSelectedID)
     {
@@ -227,20 +227,21 @@ public class LongPressController : MonoBehaviour
                     $"\n\n{skillsList.GetSkillParaExplain(skillUpUI_Manager.option1TempID)}";
                 break;
             case 2:
-                title.text = basicSkillsList.GetSkillName(skillUpUI_Manager.option2TempID);
+                title.text = skillsList.GetSkillName(skillUpUI_Manager.option2TempID);
 
-                detail.text = $"{basicSkillsList.GetSkillBrifExplain(skillUpUI_Manager.option2TempID)}" +
+                detail.text = $"{skillsList.GetSkillBrifExplain(skillUpUI_Manager.option2TempID)}" +
                    $"\n\n{skillsList.GetSkillParaExplain(skillUpUI_Manager.option2TempID)}";
                 break;
             case 3:
                 title.text = basicSkillsList.GetSkillName(skillUpUI_Manager.option3TempID);
                 detail.text = $"{basicSkillsList.GetSkillBrifExplain(skillUpUI_Manager.option3TempID)}" +
-                    $"\n\n{skillsList.GetSkillParaExplain(skillUpUI_Manager.option3TempID)}"; 
+                    $"\n\n{basicSkillsList.GetSkillParaExplain(skillUpUI_Manager.option3TempID)}"; 
                 break;
             case 4:
-                title.text = basicSkillsList.GetSkillName(skillUpUI_Manager.option4TempID);
-                detail.text = $"{basicSkillsList.GetSkillBrifExplain(skillUpUI_Manager.option4TempID)}" +
-                    $"\n\n{skillsList.GetSkillParaExplain(skillUpUI_Manager.option4TempID)}";
+                SO_Skills_List option4List = skillUpUI_Manager.option4TempID > 10 ? skillsList : basicSkillsList;
+                title.text = option4List.GetSkillName(skillUpUI_Manager.option4TempID);
+                detail.text = $"{option4List.GetSkillBrifExplain(skillUpUI_Manager.option4TempID)}" +
+                    $"\n\n{option4List.GetSkillParaExplain(skillUpUI_Manager.option4TempID)}";
                 break;
 
             default:

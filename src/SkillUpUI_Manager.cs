@@ -463,15 +463,11 @@ public class SkillUpUI_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Each rolled value is set to 1 before it is applied, so every branch below adds or sets
-    /// exactly 1. Setting isAccecpted first stops Update from rebuilding SayWords.
+    /// Each option's rolled value, as its card shows it, is what the branches below add or set.
+    /// Setting isAccecpted first stops Update from rebuilding SayWords.
     /// </summary>
     public void OnAcceptBtnClicked()
     {
-        optionValueInt1 = 1;
-        optionValueInt2 = 1;
-        optionValueInt3 = 1;
-        optionValueInt4 = 1;
         isAccecpted = true;
         switch (optionSelected)
         {
@@ -479,8 +475,8 @@ public class SkillUpUI_Manager : MonoBehaviour
                 // The units digit of a technique ID picks the slot: 1 attack, 2 defense, 3 break,
                 // 4 dodge, 5 charge, 6 unique. If the slot already holds the same ID, its value
                 // grows. Otherwise the new ID replaces the old one and the value restarts. For
-                // example, holding 31 at value 2 and choosing 31 gives 3, while choosing 41 gives
-                // 41 at value 1.
+                // example, holding 31 at value 2 and choosing 31 rolled at 1 gives 3, while choosing
+                // 41 rolled at 1 gives 41 at value 1.
                 switch (option1TempID % 10)
                 {
                     case (1):
