@@ -27,6 +27,7 @@ public class LevelUpTests
     [Fact]
     public void OpeningRollsFourOptionsByTheRulesFillsTheCardsAndPausesTime()
     {
+        Random.InitState(1);
         main.attack_Effect_Num = 31;
         main.unique_Effect_Num = 46;
         for (int i = 0; i < 40; i++)

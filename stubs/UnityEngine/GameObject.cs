@@ -64,10 +64,8 @@ namespace UnityEngine
 
     public static class PlayerLoop
     {
-        /// <summary>
-        /// Unscaled seconds that one frame lasts.
-        /// </summary>
-        public static float frameStep = 0.02f;
+        // Unscaled seconds that one frame lasts.
+        const float frameStep = 0.02f;
         internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static float fixedTimeOwed;
 
