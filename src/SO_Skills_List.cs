@@ -33,32 +33,27 @@ public class SO_Skills_List : ScriptableObject
 
     public string GetSkillName(int id)
     {
-        Skill skill = FindSkill(id);
-        return skill == null ? "" : skill.skillName;
+        return FindSkill(id).skillName;
     }
 
     public string GetSkillBrifExplain(int id)
     {
-        Skill skill = FindSkill(id);
-        return skill == null ? "" : skill.skillBrifExplain;
+        return FindSkill(id).skillBrifExplain;
     }
 
     public string GetDetailExplain(int id)
     {
-        Skill skill = FindSkill(id);
-        return skill == null ? "" : skill.skillDetailExplain;
+        return FindSkill(id).skillDetailExplain;
     }
 
     public string GetSkillParaExplain(int id)
     {
-        Skill skill = FindSkill(id);
-        return skill == null ? "" : skill.skillParaExplain;
+        return FindSkill(id).skillParaExplain;
     }
 
     public Sprite GetSkillIcon(int id)
     {
-        Skill skill = FindSkill(id);
-        return skill == null ? null : skill.skillIcon;
+        return FindSkill(id).skillIcon;
     }
 
     /// <summary>
@@ -82,8 +77,11 @@ public class SO_Skills_List : ScriptableObject
         return "{color=#" + ColorUtility.ToHtmlStringRGB(GetSkillColor(id)) + "}" + GetSkillName(id) + "{/color}";
     }
 
+    // What an ID that no entry holds reads: empty texts and no icon.
+    static readonly Skill noSkill = new Skill { skillName = "", skillBrifExplain = "", skillDetailExplain = "", skillParaExplain = "" };
+
     Skill FindSkill(int id)
     {
-        return Array.Find(skillsList, s => s.skillID == id);
+        return Array.Find(skillsList, s => s.skillID == id) ?? noSkill;
     }
 }
