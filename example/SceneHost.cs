@@ -20,6 +20,8 @@ public class SceneHost
     public SO_Characters mainCharacter = Load<SO_Characters>("MainCharacter.json");
     Sprite[] bgSprites = Enumerable.Range(0, 8).Select(i => new Sprite { name = "bg" + i }).ToArray();
     Dictionary<string, object> placeholders = new Dictionary<string, object>();
+    // A component's own public fields, not MonoBehaviour's gameObject.
+    const BindingFlags OwnFields = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
 
     public static void Main()
     {
@@ -69,7 +71,7 @@ public class SceneHost
         go.SetActive(false);
         T component = go.AddComponent<T>();
         objects[name] = go;
-        foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        foreach (FieldInfo field in typeof(T).GetFields(OwnFields))
         {
             string key = typeof(T).Name + "." + field.Name;
             if (!placeholders.ContainsKey(key)) placeholders[key] = Wire(field);
@@ -170,7 +172,7 @@ public class SceneHost
         foreach (GameObject go in shown)
         {
             Console.WriteLine(go.name + (go.activeSelf ? "" : " (inactive)"));
-            foreach (FieldInfo field in go.components[0].GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            foreach (FieldInfo field in go.components[0].GetType().GetFields(OwnFields))
             {
                 object value = field.GetValue(go.components[0]);
                 if (value is Text text) Console.WriteLine($"  {field.Name}: {text.text} #{ColorUtility.ToHtmlStringRGB(text.color)}");

@@ -4,20 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class BattleScreenTests
+public class BattleScreenTests : SceneTests
 {
-    SceneHost host = new SceneHost();
-
-    T Get<T>(string name)
-    {
-        return (T)(object)host.objects[name].components[0];
-    }
-
-    void Run(params string[] lines)
-    {
-        foreach (string line in lines) host.Run(line);
-    }
-
     [Fact]
     public void HudTakesTheMissionsEnemyAndMirrorsTheSlots()
     {

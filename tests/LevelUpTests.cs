@@ -1,27 +1,16 @@
 using UnityEngine;
 using Xunit;
 
-public class LevelUpTests
+public class LevelUpTests : SceneTests
 {
-    SceneHost host = new SceneHost();
     SkillUpUI_Manager panel;
     SO_Characters main;
 
     public LevelUpTests()
     {
-        panel = (SkillUpUI_Manager)host.objects["SkillUpUI_Manager"].components[0];
+        panel = Get<SkillUpUI_Manager>("SkillUpUI_Manager");
         main = host.mainCharacter;
         Run("frame");
-    }
-
-    LongPressController Button(string name)
-    {
-        return (LongPressController)host.objects[name].components[0];
-    }
-
-    void Run(params string[] lines)
-    {
-        foreach (string line in lines) host.Run(line);
     }
 
     [Fact]
@@ -116,7 +105,7 @@ public class LevelUpTests
     [Fact]
     public void HoldingOpensTheHelpOnceAndAnEarlyReleaseHidesIt()
     {
-        LongPressController button = Button("SkillButton");
+        LongPressController button = Get<LongPressController>("SkillButton");
         Run("click SkillButton LongPress true", "frame 10", "click SkillButton LongPress false", "frame 20");
         Assert.False(button.longPressUI.activeSelf);
 
@@ -130,7 +119,7 @@ public class LevelUpTests
     [Fact]
     public void SkillAndEffectButtonsShowTheirSkillsTexts()
     {
-        LongPressController button = Button("SkillButton");
+        LongPressController button = Get<LongPressController>("SkillButton");
         Run("click SkillButton OnSkillBtnLongPressed 4", "click SkillButton OnSkillBtnLongPressed 9");
         Assert.Equal("闪", button.title.text);
 
@@ -157,7 +146,7 @@ public class LevelUpTests
 
     void AssertHoldShows(string option, SO_Skills_List list, int id)
     {
-        LongPressController button = Button(option);
+        LongPressController button = Get<LongPressController>(option);
         button.longPressUI.SetActive(false);
         Run("click " + option + " LongPress true", "frame 21");
         Assert.True(button.longPressUI.activeSelf);
