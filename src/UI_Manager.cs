@@ -405,35 +405,30 @@ public class UI_Manager : MonoBehaviour
      */
     public Color GetSEColor(string se)
     {
-        Color _color;
         // The colour is chosen by id band, not by exact skill. 11–20 gives color1, 21–30 gives
         // color2, 31–40 gives color3 and 41–50 gives color4. For example, id 25 gives color2.
-        int a = flowchart.GetIntegerVariable(se);
+        int id = flowchart.GetIntegerVariable(se);
         
         //Attack
-        if(10 < a && a<= 20 )
+        if(10 < id && id<= 20 )
         {
-            _color = skillsList.color1;
-            return _color;
+            return skillsList.color1;
         }
 
         //Defense
-        if(20 < a && a<= 30 )
+        if(20 < id && id<= 30 )
         {
-            _color = skillsList.color2;
-            return _color;
+            return skillsList.color2;
         }
         //Break
-        if(30 < a && a<= 40 )
+        if(30 < id && id<= 40 )
         {
-            _color = skillsList.color3;
-            return _color;
+            return skillsList.color3;
         }
         //Charge
-        if(40 < a && a<= 50 )
+        if(40 < id && id<= 50 )
         {
-            _color = skillsList.color4;
-            return _color;
+            return skillsList.color4;
         }
              
         // Ids of 10 or less (including 0 for an empty slot) and ids above 50 fall through to
