@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Fungus;
-using System.Linq; //需要导入Linq程序集
 
 /// <summary>
 /// Runs the level-up panel. On enable it rolls four options and pauses the game. While an option is
@@ -153,8 +152,8 @@ public class SkillUpUI_Manager : MonoBehaviour
 
         // This count is used as the exclusive upper bound when a slot is picked at random, so it
         // must equal the list length.
-        playerSECount = seTempList.ToArray().Length;
-        Debug.Log("玩家所持技能效果数量为：" + seTempList.ToArray().Length);
+        playerSECount = seTempList.Count;
+        Debug.Log("玩家所持技能效果数量为：" + seTempList.Count);
 
         // Pauses everything driven by scaled time while the panel is open. OnAcceptBtnClicked sets
         // it back to 1.
