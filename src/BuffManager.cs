@@ -66,12 +66,12 @@ public class BuffManager : MonoBehaviour
 
     public void CatBakkBuff()
     {
-        // Catback has no counter; its icon shows only while the SE4 slot holds exactly 34, and any
-        // other value hides it.
-        if(flowchart.GetIntegerVariable("PlayerSE4") == 34) pCatbackBuff.SetActive(true);
+        // Catback has no counter; its icon shows only while the SE4 slot holds exactly MAOFAN, and
+        // any other value hides it.
+        if(flowchart.GetIntegerVariable("PlayerSE4") == (int)SkillsEnum.SkillName.MAOFAN) pCatbackBuff.SetActive(true);
         else pCatbackBuff.SetActive(false);
 
-        if(flowchart.GetIntegerVariable("EnemySE4") == 34) eCatbackBuff.SetActive(true);
+        if(flowchart.GetIntegerVariable("EnemySE4") == (int)SkillsEnum.SkillName.MAOFAN) eCatbackBuff.SetActive(true);
         else eCatbackBuff.SetActive(false);
     }
 
