@@ -142,7 +142,6 @@ public class LongPressController : MonoBehaviour
             // 针对系统技能的描述框修改
             if (whichSEUI%10==6)
             {
-                detail.text = "";
                 detail.text = $"{skillsList.GetDetailExplain(whichSEUI)}\n{skillsList.GetSkillParaExplain(whichSEUI)}";
                 
             }
