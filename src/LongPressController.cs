@@ -78,32 +78,32 @@ public class LongPressController : MonoBehaviour
     /// </summary>
     public void OnSEBtnLongPressed(int idIdx)
     {
-        int whichSEUI;
+        int seID;
 
         if (!isEnemysBtn)
         {
             switch (idIdx)
             {
                 case 1:
-                    whichSEUI = flowchart.GetIntegerVariable("PlayerSE1");
+                    seID = flowchart.GetIntegerVariable("PlayerSE1");
                     break;
                 case 2:
-                    whichSEUI = flowchart.GetIntegerVariable("PlayerSE2");
+                    seID = flowchart.GetIntegerVariable("PlayerSE2");
                     break;
                 case 3:
-                    whichSEUI = flowchart.GetIntegerVariable("PlayerSE3");
+                    seID = flowchart.GetIntegerVariable("PlayerSE3");
                     break;
                 case 4:
-                    whichSEUI = flowchart.GetIntegerVariable("PlayerSE4");
+                    seID = flowchart.GetIntegerVariable("PlayerSE4");
                     break;
                 case 5:
-                    whichSEUI = flowchart.GetIntegerVariable("PlayerSE5");
+                    seID = flowchart.GetIntegerVariable("PlayerSE5");
                     break;
                 case 6:
-                    whichSEUI = flowchart.GetIntegerVariable("PlayerSE6");
+                    seID = flowchart.GetIntegerVariable("PlayerSE6");
                     break;
                 default:
-                    whichSEUI = 0;
+                    seID = 0;
                     break;
             }
         }
@@ -112,50 +112,50 @@ public class LongPressController : MonoBehaviour
             switch (idIdx)
             {
                 case 1:
-                    whichSEUI = flowchart.GetIntegerVariable("EnemySE1");
+                    seID = flowchart.GetIntegerVariable("EnemySE1");
                     break;
                 case 2:
-                    whichSEUI = flowchart.GetIntegerVariable("EnemySE2");
+                    seID = flowchart.GetIntegerVariable("EnemySE2");
                     break;
                 case 3:
-                    whichSEUI = flowchart.GetIntegerVariable("EnemySE3");
+                    seID = flowchart.GetIntegerVariable("EnemySE3");
                     break;
                 case 4:
-                    whichSEUI = flowchart.GetIntegerVariable("EnemySE4");
+                    seID = flowchart.GetIntegerVariable("EnemySE4");
                     break;
                 case 5:
-                    whichSEUI = flowchart.GetIntegerVariable("EnemySE5");
+                    seID = flowchart.GetIntegerVariable("EnemySE5");
                     break;
                 case 6:
-                    whichSEUI = flowchart.GetIntegerVariable("EnemySE6");
+                    seID = flowchart.GetIntegerVariable("EnemySE6");
                     break;
                 default:
-                    whichSEUI = 0;
+                    seID = 0;
                     break;
             }
         }
 
-        if (whichSEUI!=0)
+        if (seID!=0)
         {
-            title.text = skillsList.GetSkillName(whichSEUI);
+            title.text = skillsList.GetSkillName(seID);
             
             // 针对系统技能的描述框修改
-            if (whichSEUI%10==6)
+            if (seID%10==6)
             {
-                detail.text = $"{skillsList.GetDetailExplain(whichSEUI)}\n{skillsList.GetSkillParaExplain(whichSEUI)}";
+                detail.text = $"{skillsList.GetDetailExplain(seID)}\n{skillsList.GetSkillParaExplain(seID)}";
                 
             }
             // 针对主角技能的描述框修改
-            else if (whichSEUI>10)
+            else if (seID>10)
             {
                 uniqueDetail.text = "";
-                detail.text = $"{skillsList.GetSkillBrifExplain(whichSEUI)}\n{skillsList.GetSkillParaExplain(whichSEUI)}";
+                detail.text = $"{skillsList.GetSkillBrifExplain(seID)}\n{skillsList.GetSkillParaExplain(seID)}";
             }
             //抗性描述
-            else if (whichSEUI<0)
+            else if (seID<0)
             {
                 uniqueDetail.text = "";
-                detail.text = $"{basicSkillsList.GetSkillBrifExplain(whichSEUI)}";
+                detail.text = $"{basicSkillsList.GetSkillBrifExplain(seID)}";
 
             }
             else
