@@ -382,55 +382,55 @@ public class SkillUpUI_Manager : MonoBehaviour
     public void OptionsIDGenerate()
     {
 
-        int tempNum;
+        int randomIndex;
 
         // From mission 2 on, option 1 may be a 杀 technique (ID ending in 6). Before that, the roll
         // repeats until it is not one.
         if (enemyList.presentMisson>=2)
         {
-            tempNum = UnityEngine.Random.Range(0, skillsList.skillsList.Length-1);
-            option1TempID = skillsList.GetSkillID(tempNum);
+            randomIndex = UnityEngine.Random.Range(0, skillsList.skillsList.Length-1);
+            option1TempID = skillsList.GetSkillID(randomIndex);
             Debug.Log("if");
         }
         else
         {
             do
             {
-                tempNum = UnityEngine.Random.Range(0, skillsList.skillsList.Length-1);
-                option1TempID = skillsList.GetSkillID(tempNum);
+                randomIndex = UnityEngine.Random.Range(0, skillsList.skillsList.Length-1);
+                option1TempID = skillsList.GetSkillID(randomIndex);
                 Debug.Log("else if");
                 Debug.Log(UnityEngine.Random.Range(0, skillsList.skillsList.Length));
             }
             //当技能编号以6结尾时，说明是杀技，重新进行随机
-            while (skillsList.GetSkillID(tempNum)%10==6) ;
+            while (skillsList.GetSkillID(randomIndex)%10==6) ;
         }
 
         // Option 2 is never a 杀 technique and never repeats option 1. This loop only ends if
         // skillsList has at least one other ID that does not end in 6.
         do { 
-        tempNum = UnityEngine.Random.Range(0, skillsList.skillsList.Length-1);
-        option2TempID = skillsList.GetSkillID(tempNum);
+        randomIndex = UnityEngine.Random.Range(0, skillsList.skillsList.Length-1);
+        option2TempID = skillsList.GetSkillID(randomIndex);
         Debug.Log("else if");
         Debug.Log(UnityEngine.Random.Range(0, skillsList.skillsList.Length));
         }
-            while (skillsList.GetSkillID(tempNum) % 10 == 6
+            while (skillsList.GetSkillID(randomIndex) % 10 == 6
             || option1TempID == option2TempID) ;
 
 
-        tempNum = UnityEngine.Random.Range(0, basicSkillsList.skillsList.Length-1);
-        option3TempID = basicSkillsList.GetSkillID(tempNum);
+        randomIndex = UnityEngine.Random.Range(0, basicSkillsList.skillsList.Length-1);
+        option3TempID = basicSkillsList.GetSkillID(randomIndex);
 
             // Range(0,4) gives 0 to 3, so values 2 and 3 send option 4 to the basic list, a
             // one-in-two chance.
             if (UnityEngine.Random.Range(0,4)>=2)
         {
-            tempNum = UnityEngine.Random.Range(0, basicSkillsList.skillsList.Length-1);
-            option4TempID = basicSkillsList.GetSkillID(tempNum);
+            randomIndex = UnityEngine.Random.Range(0, basicSkillsList.skillsList.Length-1);
+            option4TempID = basicSkillsList.GetSkillID(randomIndex);
         }
         else
         {
-            tempNum = UnityEngine.Random.Range(0, skillsList.skillsList.Length-1);
-            option4TempID = skillsList.GetSkillID(tempNum);
+            randomIndex = UnityEngine.Random.Range(0, skillsList.skillsList.Length-1);
+            option4TempID = skillsList.GetSkillID(randomIndex);
         }
     }
 
