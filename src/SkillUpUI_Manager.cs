@@ -233,7 +233,7 @@ public class SkillUpUI_Manager : MonoBehaviour
                     // Option 3 always comes from the basic list. The default name and value text
                     // serve ID 1. ID 0 swaps in an attack-increase sentence. ID 2 leaves whatever
                     // style the earlier text had, and its real line is written on accept.
-                    saySkillName = "{color=white}" +$"{basicSkillsList.GetSkillName(option3TempID)}" + "{/color} ";
+                    saySkillName = "{color=white}" + basicSkillsList.GetSkillName(option3TempID) + "{/color} ";
                     saySkillValue = $"{optionValueInt3}】{{/color}}效果！{{/size}}{{/b}}";
 
                     if (option3TempID == 0)
@@ -279,7 +279,7 @@ public class SkillUpUI_Manager : MonoBehaviour
                     }
                     else if (option4TempID == 0)
                     {
-                        saySkillName = "{color=white}" + $"{basicSkillsList.GetSkillName(option4TempID)}" + "{/color} ";
+                        saySkillName = "{color=white}" + basicSkillsList.GetSkillName(option4TempID) + "{/color} ";
                         saySkillValue = $"{optionValueInt4}】{{/color}}效果！{{/size}}{{/b}}";
 
                         saySkillStyle = "{b}你获得了【 ";
@@ -287,7 +287,7 @@ public class SkillUpUI_Manager : MonoBehaviour
                     }
                     else if (option4TempID == 1)
                     {
-                        saySkillName = "{color=white}" + $"{basicSkillsList.GetSkillName(option4TempID)}" + "{/color} ";
+                        saySkillName = "{color=white}" + basicSkillsList.GetSkillName(option4TempID) + "{/color} ";
                         saySkillValue = $"{optionValueInt4}】{{/color}}效果！{{/size}}{{/b}}";
                         saySkillStyle = "{b}你获得了【 ";
                     }
@@ -658,32 +658,32 @@ public class SkillUpUI_Manager : MonoBehaviour
                                 //攻击SE
                                 case (1):
                                     mainCharacter.attack_Effect_Value += optionValueInt3;
-                                    saySkillName = $"{skillsList.GetSkillNameAndColor(mainCharacter.attack_Effect_Num)}" + "提升了";
+                                    saySkillName = skillsList.GetSkillNameAndColor(mainCharacter.attack_Effect_Num) + "提升了";
                                     break;
                                 //防守SE
                                 case (2):
                                     mainCharacter.defense_Effect_Value += optionValueInt3;
-                                    saySkillName = $"{skillsList.GetSkillNameAndColor(mainCharacter.defense_Effect_Num)}" + "提升了";
+                                    saySkillName = skillsList.GetSkillNameAndColor(mainCharacter.defense_Effect_Num) + "提升了";
                                     break;
                                 //破招SE
                                 case (3):
                                     mainCharacter.break_Effect_Value += optionValueInt3;
-                                    saySkillName = $"{skillsList.GetSkillNameAndColor(mainCharacter.break_Effect_Num)}" + "提升了";
+                                    saySkillName = skillsList.GetSkillNameAndColor(mainCharacter.break_Effect_Num) + "提升了";
                                     break;
                                 //抢跑SE
                                 case (4):
                                     mainCharacter.dodge_Effect_Value += optionValueInt3;
-                                    saySkillName = $"{skillsList.GetSkillNameAndColor(mainCharacter.dodge_Effect_Num)}" + "提升了";
+                                    saySkillName = skillsList.GetSkillNameAndColor(mainCharacter.dodge_Effect_Num) + "提升了";
                                     break;
                                 //引导SE
                                 case (5):
                                     mainCharacter.charge_Effect_Value += optionValueInt3;
-                                    saySkillName = $"{skillsList.GetSkillNameAndColor(mainCharacter.charge_Effect_Num)}" + "提升了";
+                                    saySkillName = skillsList.GetSkillNameAndColor(mainCharacter.charge_Effect_Num) + "提升了";
                                     break;
                                 //无SE的补丁
                                 case (6):
                                     mainCharacter.unique_Effect_Value += optionValueInt3;
-                                    saySkillName = $"{skillsList.GetSkillNameAndColor(mainCharacter.unique_Effect_Num)}" + "提升了";
+                                    saySkillName = skillsList.GetSkillNameAndColor(mainCharacter.unique_Effect_Num) + "提升了";
                                     break;
                             }
 
@@ -806,32 +806,32 @@ public class SkillUpUI_Manager : MonoBehaviour
                                     //攻击SE
                                     case (1):
                                         mainCharacter.attack_Effect_Value += optionValueInt4;
-                                        saySkillName = $"{skillsList.GetSkillNameAndColor(mainCharacter.attack_Effect_Num)}" + "提升了";
+                                        saySkillName = skillsList.GetSkillNameAndColor(mainCharacter.attack_Effect_Num) + "提升了";
                                         break;
                                     //防守SE
                                     case (2):
                                         mainCharacter.defense_Effect_Value += optionValueInt4;
-                                        saySkillName = $"{skillsList.GetSkillNameAndColor(mainCharacter.defense_Effect_Num)}" + "提升了";
+                                        saySkillName = skillsList.GetSkillNameAndColor(mainCharacter.defense_Effect_Num) + "提升了";
                                         break;
                                     //破招SE
                                     case (3):
                                         mainCharacter.break_Effect_Value += optionValueInt4;
-                                        saySkillName = $"{skillsList.GetSkillNameAndColor(mainCharacter.break_Effect_Num)}" + "提升了";
+                                        saySkillName = skillsList.GetSkillNameAndColor(mainCharacter.break_Effect_Num) + "提升了";
                                         break;
                                     //抢跑SE
                                     case (4):
                                         mainCharacter.dodge_Effect_Value += optionValueInt4;
-                                        saySkillName = $"{skillsList.GetSkillNameAndColor(mainCharacter.dodge_Effect_Num)}" + "提升了";
+                                        saySkillName = skillsList.GetSkillNameAndColor(mainCharacter.dodge_Effect_Num) + "提升了";
                                         break;
                                     //引导SE
                                     case (5):
                                         mainCharacter.charge_Effect_Value += optionValueInt4;
-                                        saySkillName = $"{skillsList.GetSkillNameAndColor(mainCharacter.charge_Effect_Num)}" + "提升了";
+                                        saySkillName = skillsList.GetSkillNameAndColor(mainCharacter.charge_Effect_Num) + "提升了";
                                         break;
                                     //无SE的补丁
                                     case (6):
                                         mainCharacter.unique_Effect_Value += optionValueInt4;
-                                        saySkillName = $"{skillsList.GetSkillNameAndColor(mainCharacter.unique_Effect_Num)}" + "提升了";
+                                        saySkillName = skillsList.GetSkillNameAndColor(mainCharacter.unique_Effect_Num) + "提升了";
                                         break;
                                 }
 
